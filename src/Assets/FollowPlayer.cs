@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FollowPlayer : MonoBehaviour
+{
+
+    public Transform target;
+
+    public Vector3 offset;
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.position = new Vector3 (target.position.x, target.position.y, target.position.z) + offset;
+    }
+}
