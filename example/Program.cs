@@ -15,7 +15,11 @@ public static class Program
 
     static Program()
     {
-        Application.quitting += () => quit = true;
+        Application.quitting += () =>
+        {
+            quit = true;
+            Console.WriteLine("The game quit.");
+        };
     }
 
     // Plays the commands typed on standard input until its end or until the game quits
@@ -27,7 +31,10 @@ public static class Program
         {
             Execute(line);
         }
-        Console.WriteLine(quit ? "The game quit." : "End of input.");
+        if (!quit)
+        {
+            Console.WriteLine("End of input.");
+        }
     }
 
     // Starts a fresh game: registers the build list and opens the main menu
