@@ -138,7 +138,7 @@ public static class Program
         display.AddComponent<TotalScoreDisplay>().scoreText = display.AddComponent<Text>();
     }
 
-    // Lays out one course: the ground, the player, the HUD, the level's end and the camera rig
+    // Lays out one course: the ground, the player, an obstacle beside the way, the HUD, the level's end and the camera rig
     static void Course()
     {
         Box("Ground", new Vector3(0, -0.5f, 495), new Vector3(20, 1, 1010));
@@ -148,6 +148,7 @@ public static class Program
         player.AddComponent<PlayerMotor>();
         player.AddComponent<PlayerController>();
         player.AddComponent<PlayerCollision>();
+        Box("Obstacle", new Vector3(4, 1, 0), new Vector3(2, 2, 2)).AddComponent<ObstacleCollision>();
         var hud = new GameObject("Score");
         hud.AddComponent<Score>().scoreText = hud.AddComponent<Text>();
         var levelScore = new GameObject("LevelScore");

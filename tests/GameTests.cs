@@ -67,6 +67,16 @@ public class GameTests
     }
 
     [Fact]
+    public void HittingTheObstacleCostsThePenaltyOnce()
+    {
+        Play("click Menu.StartGame", "run 5", "hold Horizontal 1", "run 40");
+        Transform player = Find<PlayerController>().transform;
+        Assert.Equal(2.5f, player.position.x);
+        Assert.Contains("| Score: " + (int)(player.position.z - 100) + " |", Play("run 1").Last());
+        Assert.Contains("| Score: " + (int)(player.position.z - 100) + " |", Play("run 30").Last());
+    }
+
+    [Fact]
     public void CameraStandsAtItsPlaceAndLooksAtItsTarget()
     {
         Play("click Menu.StartGame", "run 5", "hold Vertical 1", "hold Mouse X 1", "run 40");
