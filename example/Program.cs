@@ -87,7 +87,7 @@ public static class Program
     // Sets an axis to the value, or presses (1) or releases (0) a key
     static void Hold(string name, float value)
     {
-        if (Enum.TryParse(name, out KeyCode key))
+        if (Enum.TryParse(name, out KeyCode key) && Enum.IsDefined(key))
         {
             Input.SetKey(key, value != 0);
         }
