@@ -52,7 +52,7 @@ public static class Program
         PlayerLoop.EndFrame();
     }
 
-    // Runs one typed command: hold NAME VALUE, run N or click TYPE.METHOD
+    // Runs one typed command: hold NAME VALUE, run N [SECONDS] or click TYPE.METHOD
     public static void Execute(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -63,10 +63,10 @@ public static class Program
                 case "hold" when words.Length > 2:
                     Hold(string.Join(" ", words[1..^1]), float.Parse(words[^1]));
                     break;
-                case "run" when words.Length == 2:
+                case "run" when words.Length is 2 or 3:
                     for (int frame = int.Parse(words[1]); frame > 0 && !quit; frame--)
                     {
-                        PlayerLoop.Frame();
+                        PlayerLoop.Frame(words.Length == 3 ? float.Parse(words[2]) : 0.02f);
                     }
                     Console.WriteLine(Report());
                     break;

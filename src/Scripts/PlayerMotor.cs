@@ -54,16 +54,16 @@ public class PlayerMotor : MonoBehaviour
     public void SetXRotate (Vector3 _rotation)
     {
         
-        // save rotation vector
-        XrbRotation = _rotation;
+        // add to the rotation vector until the next physics step applies it
+        XrbRotation += _rotation;
     }
 
     // Get Y Axis values
     public void SetYRotate (Vector3 _rotation)
     {
         
-        // save rotation vector
-        YrbRotation = _rotation;
+        // add to the rotation vector until the next physics step applies it
+        YrbRotation += _rotation;
     }
 
     // Get Z Axis values
@@ -159,12 +159,14 @@ public class PlayerMotor : MonoBehaviour
     void PerformXrbRotation ()
     {
         rb.MoveRotation(rb.rotation * Quaternion.Euler(XrbRotation));
+        XrbRotation = Vector3.zero;
     }
 
 
     void PerformYrbRotation()
     {
         rb.MoveRotation(rb.rotation * Quaternion.Euler(YrbRotation));
+        YrbRotation = Vector3.zero;
     }
 
 

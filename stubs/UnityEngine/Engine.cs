@@ -10,8 +10,11 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        // Plays one frame: Awake and Start on new behaviours, FixedUpdate, a physics step, Update, then the frame's end
-        public static void Frame()
+        static float fixedTime;
+
+        // Plays one frame of that many seconds: Awake and Start on new behaviours, FixedUpdate and a physics step for each
+        // fixed step that the frame's time reaches, Update, then the frame's end
+        public static void Frame(float frameTime = 0.02f)
         {
             foreach (var behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.awoken))
             {
@@ -23,8 +26,13 @@ namespace UnityEngine
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
-            Array.ForEach(Object.FindObjectsOfType<MonoBehaviour>(), b => Call(b, "FixedUpdate"));
-            Array.ForEach(Object.FindObjectsOfType<Rigidbody>(), body => body.Step());
+            Time.deltaTime = Time.fixedDeltaTime;
+            for (fixedTime += frameTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
+            {
+                Array.ForEach(Object.FindObjectsOfType<MonoBehaviour>(), b => Call(b, "FixedUpdate"));
+                Array.ForEach(Object.FindObjectsOfType<Rigidbody>(), body => body.Step());
+            }
+            Time.deltaTime = frameTime;
             Array.ForEach(Object.FindObjectsOfType<MonoBehaviour>(), b => Call(b, "Update"));
             EndFrame();
         }
@@ -41,6 +49,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Object.objects.ToList().ForEach(o => o.Remove());
+            fixedTime = 0;
             SceneManager.Reset();
             Input.axes.Clear();
             Input.keys.Clear();
@@ -112,7 +121,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 0.02f;
+        public static float deltaTime { get; internal set; } = 0.02f;
         public static float fixedDeltaTime => 0.02f;
     }
 
