@@ -60,11 +60,12 @@ public class GameTests
         Assert.True(player.position.x < 0);
         Play("hold Horizontal 0", "hold Mouse X 1", "run 10");
         Assert.True(player.forward.x > 0.4f);
-        float turned = MathF.Atan2(player.forward.x, player.forward.z) * 180 / MathF.PI;
+        float Yaw() => MathF.Atan2(player.forward.x, player.forward.z) * 180 / MathF.PI;
+        float turned = Yaw();
         Play("run 5 0.04");
-        Assert.Equal(turned + 15, MathF.Atan2(player.forward.x, player.forward.z) * 180 / MathF.PI, 1);
+        Assert.Equal(turned + 15, Yaw(), 1);
         Play("run 10 0.01");
-        Assert.Equal(turned + 45, MathF.Atan2(player.forward.x, player.forward.z) * 180 / MathF.PI, 1);
+        Assert.Equal(turned + 45, Yaw(), 1);
         Play("hold Mouse X 0", "hold E 1", "run 5");
         Assert.True(player.right.y > 0.3f);
         Play("hold E 0", "hold Q 1", "run 10");
