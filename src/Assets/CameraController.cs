@@ -33,7 +33,7 @@ public class CameraController : MonoBehaviour
 
         // Simple players position, followed by rotation
         // set position to put camera here.
-        transform.position = new Vector3(putCameraHere.position.x, putCameraHere.position.y, putCameraHere.position.z) + offset;
+        transform.position = putCameraHere.position + offset;
         // Set rotation to look here
         transform.LookAt(lookHere);
     }

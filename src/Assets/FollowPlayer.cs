@@ -10,6 +10,6 @@ public class FollowPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.position = new Vector3 (target.position.x, target.position.y, target.position.z) + offset;
+        transform.position = target.position + offset;
     }
 }
