@@ -109,12 +109,12 @@ public class PlayerController : MonoBehaviour
 
         if (e == false && q == false)
         {
-            _zrb = (0);
+            _zrb = 0;
         }
 
         Vector3 _yRotation = new Vector3(0, _yrb, 0) * lookSensitivity;
         Vector3 _xRotation = new Vector3 (_xrb, 0, 0) * lookSensitivity;
-        Vector3 _zRotation = new Vector3(0, 0, _zrb) * (5);
+        Vector3 _zRotation = new Vector3(0, 0, _zrb) * 5;
 
         //Send to motor
         motor.SetYRotate(_yRotation);

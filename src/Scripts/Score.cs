@@ -40,7 +40,7 @@ public class Score : MonoBehaviour
         // If level is not completed display score on PlayerUI (attached to player capsule)
         if (FindObjectOfType<GameManager>().levelHasEnded == false)
         { 
-            scoreText.text = ("Score: " + Convert.ToString((int)levelScoreTotal)); // Shows on HUD ---- With negative impact from collisions
+            scoreText.text = "Score: " + Convert.ToString((int)levelScoreTotal); // Shows on HUD ---- With negative impact from collisions
         } 
     }
 
