@@ -64,7 +64,7 @@ public static class Program
                     Hold(string.Join(" ", words[1..^1]), float.Parse(words[^1]));
                     break;
                 case "run" when words.Length is 2 or 3:
-                    float seconds = words.Length == 3 ? float.Parse(words[2]) : 0.02f;
+                    float seconds = words.Length == 3 ? float.Parse(words[2]) : Time.fixedDeltaTime;
                     for (int frame = int.Parse(words[1]); frame > 0 && !quit; frame--)
                     {
                         PlayerLoop.Frame(seconds);
